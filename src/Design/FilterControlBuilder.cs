@@ -1,0 +1,33 @@
+using System;
+using System.Collections;
+using System.Web.UI;
+
+namespace Zenleno.Web.UI.Design {
+	/// <summary>
+	/// Summary description for FilterControlBuilder.
+	/// </summary>
+	public abstract class FilterControlBuilder : ControlBuilder {
+		/// <summary>
+		/// Keys are stored lower-cased by Add, so lookups must lower-case the tag too; adding the
+		/// same tag twice throws.
+		/// </summary>
+		private Hashtable _TagTypeTable;
+		public FilterControlBuilder() {
+			_TagTypeTable = new Hashtable();
+			// FillTagTypeTable is called from the base constructor, before any derived constructor
+			// body runs, so overrides must not depend on fields set there.
+			FillTagTypeTable();
+		}
+		public void Add(string tagName, Type type) {
+			_TagTypeTable.Add(tagName.ToLower(), type);
+		}
+		protected abstract void FillTagTypeTable();
+		public virtual bool AllowLiterals() {
+			return false;
+		}
+		public override bool AllowWhitespaceLiterals() 
+		{
+			return false;
+		}
+	}
+}
