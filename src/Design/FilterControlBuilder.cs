@@ -22,6 +22,30 @@ namespace Zenleno.Web.UI.Design {
 			_TagTypeTable.Add(tagName.ToLower(), type);
 		}
 		protected abstract void FillTagTypeTable();
+		public override Type GetChildControlType(string tagName, IDictionary attribs) {
+			Type t = base.GetChildControlType(tagName, attribs);
+			if (t != null) {
+				return t;
+			}
+			string type = tagName.ToLower();
+			// strip prefix if any
+			int index = type.IndexOf(':');
+			if (index >= 0) {
+				type = type.Substring(index + 1);
+			}
+			return (Type)_TagTypeTable[type];
+		}
+		public override void AppendLiteralString(string s) {
+			if (!AllowLiterals()) {
+				// Whitespace between child tags is dropped; any other text fails the parse.
+				if (s.Trim() != string.Empty) {
+					throw new Exception("InvalidLiteralString");
+				}
+			}
+			else {
+				base.AppendLiteralString(s);
+			}
+		}
 		public virtual bool AllowLiterals() {
 			return false;
 		}
