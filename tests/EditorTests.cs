@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Reflection;
 using System.Windows.Forms;
@@ -18,17 +19,24 @@ namespace PririNia.Tests
             return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
         }
 
+        // What the editor's Add button makes: an instance of the type the collection's indexer gives.
+        static object Create(BarCollectionEditor editor)
+        {
+            object type = typeof(CollectionEditor).GetProperty("CollectionItemType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor, null);
+            return Call(editor, "CreateInstance", type);
+        }
+
         [Fact]
         public void CollectionEditorMakesAndStoresPanelsAndItems()
         {
             Bar bar = new Bar();
             BarCollectionEditor panels = Assert.IsType<BarCollectionEditor>(TypeDescriptor.GetProperties(bar)["Panels"].GetEditor(typeof(UITypeEditor)));
-            CoolBarPanel panel = Assert.IsType<CoolBarPanel>(Call(panels, "CreateInstance", typeof(CoolBarPanel)));
+            CoolBarPanel panel = Assert.IsType<CoolBarPanel>(Create(panels));
             Call(panels, "SetItems", bar.Panels, new object[] { panel });
             Assert.Same(panel, bar.Panels[0]);
 
             BarCollectionEditor items = Assert.IsType<BarCollectionEditor>(TypeDescriptor.GetProperties(panel)["Items"].GetEditor(typeof(UITypeEditor)));
-            Assert.IsType<CoolBarItem>(Call(items, "CreateInstance", typeof(CoolBarItem)));
+            Assert.IsType<CoolBarItem>(Create(items));
         }
 
         // The property grid's drop-down service: it shows the control and, where asked, clicks one

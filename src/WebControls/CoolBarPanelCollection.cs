@@ -7,26 +7,15 @@ using Zenleno.Web.UI.Design;
 namespace Zenleno.Web.UI.WebControls
 {
     /// <summary>
-    /// The panels of a PririNia bar, held in the list handed to the constructor.
+    /// The panels of a PririNia bar.
     /// </summary>
     [
     Editor(typeof(BarCollectionEditor), typeof(UITypeEditor))
     ]
-    public class CoolBarPanelCollection : IList
+    public class CoolBarPanelCollection : BarCollection
     {
-        private ArrayList _Items;
-
-        public CoolBarPanelCollection(ArrayList items)
+        public CoolBarPanelCollection(ArrayList items) : base(items)
         {
-            _Items = items;
-        }
-
-        public int Count
-        {
-            get
-            {
-                return _Items.Count;
-            }
         }
 
         public CoolBarPanel this[int index]
@@ -37,100 +26,9 @@ namespace Zenleno.Web.UI.WebControls
             }
         }
 
-        public void Add(CoolBarPanel item)
+        public void Add(CoolBarPanel panel)
         {
-            _Items.Add(item);
-        }
-
-        public void Clear()
-        {
-            _Items.Clear();
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _Items.GetEnumerator();
-        }
-
-        // The collection editor reads the edited items through ICollection and writes them back
-        // through IList, so only CoolBarPanel objects are taken.
-        object IList.this[int index]
-        {
-            get
-            {
-                return _Items[index];
-            }
-            set
-            {
-                _Items[index] = (CoolBarPanel)value;
-            }
-        }
-
-        int IList.Add(object value)
-        {
-            return _Items.Add((CoolBarPanel)value);
-        }
-
-        bool IList.Contains(object value)
-        {
-            return _Items.Contains(value);
-        }
-
-        int IList.IndexOf(object value)
-        {
-            return _Items.IndexOf(value);
-        }
-
-        void IList.Insert(int index, object value)
-        {
-            _Items.Insert(index, (CoolBarPanel)value);
-        }
-
-        void IList.Remove(object value)
-        {
-            _Items.Remove(value);
-        }
-
-        void IList.RemoveAt(int index)
-        {
-            _Items.RemoveAt(index);
-        }
-
-        bool IList.IsFixedSize
-        {
-            get
-            {
-                return false;
-            }
-        }
-
-        bool IList.IsReadOnly
-        {
-            get
-            {
-                return false;
-            }
-        }
-
-        void ICollection.CopyTo(Array array, int index)
-        {
-            _Items.CopyTo(array, index);
-        }
-
-        bool ICollection.IsSynchronized
-        {
-            get
-            {
-                return false;
-            }
-        }
-
-        object ICollection.SyncRoot
-        {
-            get
-            {
-                return _Items.SyncRoot;
-            }
+            _Items.Add(panel);
         }
     }
 }
