@@ -20,7 +20,7 @@ namespace PririNia.Tests
             return text.ToString();
         }
 
-        public static string Get(string page)
+        static PageHost Host()
         {
             if (host == null)
             {
@@ -42,15 +42,20 @@ namespace PririNia.Tests
                 }
                 host = (PageHost)ApplicationHost.CreateApplicationHost(typeof(PageHost), "/", site);
             }
-            return host.Run(page);
+            return host;
+        }
+
+        public static string Get(string page)
+        {
+            return Host().Run(page);
         }
 
         // Adds a page of the test's own to the served copy.
         public static string Get(string page, string markup)
         {
-            Get("Default.aspx");
+            PageHost served = Host();
             File.WriteAllText(Path.Combine(site, page), markup);
-            return Get(page);
+            return served.Run(page);
         }
 
         static void Copy(string from, string to)
