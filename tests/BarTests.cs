@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Web.UI;
@@ -160,6 +161,30 @@ namespace PririNia.Tests
             Assert.Contains("border:1px Solid #F9C041;", html);
             Assert.Contains("background=\\\"/files/PririNia/2_0/images/jskh2.gif\\\" onmouseout=\\\"this.background='/files/PririNia/2_0/images/jskh2.gif';\\\" onmouseover=\\\"this.background='/files/PririNia/2_0/images/jskh1.gif';\\\"", html);
             Assert.Contains("<TD background='/files/PririNia/2_0/images/jskhbg.gif' style=\\\"background-position:bottom left;background-repeat:no-repeat;\\\"", html);
+        }
+
+        [Fact]
+        public void EmptyColoursLeaveTheirStylesBlank()
+        {
+            Bar bar = BarOf("One");
+            bar.BackColor = Color.Empty;
+            bar.BorderColor = Color.Empty;
+            bar.ForeColor = Color.Empty;
+            bar.TitleBgColor = Color.Empty;
+            bar.TitleFontColor = Color.Empty;
+            Assert.Contains(".titleStyle{\r\n      background-color:;color:;", Html(bar));
+        }
+
+        [Fact]
+        public void TitleHeightComesBackFromViewState()
+        {
+            Bar bar = BarOf("One", "Two");
+            typeof(Control).GetMethod("TrackViewState", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, null);
+            bar.TitleHeight = 30;
+            object state = typeof(Bar).GetMethod("SaveViewState", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, null);
+            Bar posted = BarOf("One", "Two");
+            typeof(Bar).GetMethod("LoadViewState", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(posted, new object[] { state });
+            Assert.Contains("this.d=30;this.dd=240;", Html(posted));
         }
 
         [Fact]

@@ -1,8 +1,13 @@
 using System;
+using System.Collections;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Web;
 using System.Web.Hosting;
 using Xunit;
+using Zenleno.Web.UI.Design;
+using Zenleno.Web.UI.WebControls;
 
 namespace PririNia.Tests
 {
@@ -126,6 +131,21 @@ namespace PririNia.Tests
             string html = PageHost.Get(page, Head + "<PririNia:PririNia id=\"bar\" runat=\"server\">" + content + "</PririNia:PririNia>");
             Assert.Contains(error, html);
             Assert.DoesNotContain("var ed = new a();", html);
+        }
+
+        [Fact]
+        public void ItemTagIsFoundUnderATurkishCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            try
+            {
+                Assert.Equal(typeof(CoolBarItem), new BarItemControlBuilder().GetChildControlType("PririNia:CoolBarItem", new Hashtable()));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

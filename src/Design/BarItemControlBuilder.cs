@@ -26,7 +26,7 @@ namespace Zenleno.Web.UI.Design
 			}
 			// Lower-casing makes the tag match case-insensitive, so "cc:CoolBarItem" and
 			// "CC:COOLBARITEM" both reduce to "coolbaritem" once the prefix is stripped.
-			string type = tagName.ToLower();
+			string type = tagName.ToLowerInvariant();
 			// strip prefix if any
 			int index = type.IndexOf(':');
 			if (index >= 0 && index < type.Length + 1)

@@ -94,10 +94,10 @@ namespace Zenleno.Web.UI.Design
 					}
 					else 
 					{
-						// For a colour with no name, Name holds eight hex digits in the order
-						// alpha, red, green, blue; skipping the first two keeps red, green and
-						// blue, so "ff1a2b3c" becomes "#1a2b3c".
-						backcolor = "#" + bar.BackColor.Name.Substring(2,6);
+						// An empty colour gives "". For another colour with no name, Name holds
+						// eight hex digits in the order alpha, red, green, blue; skipping the first
+						// two keeps red, green and blue, so "ff1a2b3c" becomes "#1a2b3c".
+						backcolor = bar.BackColor.IsEmpty ? "" : "#" + bar.BackColor.Name.Substring(2,6);
 					}
 
 					if(bar.TitleBgColor.IsNamedColor )
@@ -106,7 +106,7 @@ namespace Zenleno.Web.UI.Design
 					}
 					else 
 					{
-						titlebgcolor = "#" + bar.TitleBgColor.Name.Substring(2,6);
+						titlebgcolor = bar.TitleBgColor.IsEmpty ? "" : "#" + bar.TitleBgColor.Name.Substring(2,6);
 					}
 					if(bar.TitleFontColor.IsNamedColor )
 					{
@@ -114,7 +114,7 @@ namespace Zenleno.Web.UI.Design
 					}
 					else 
 					{
-						titlefontcolor = "#" + bar.TitleFontColor.Name.Substring(2,6);
+						titlefontcolor = bar.TitleFontColor.IsEmpty ? "" : "#" + bar.TitleFontColor.Name.Substring(2,6);
 					}
 					// With no panels a fixed placeholder table is shown instead of the sidebar
 					// preview.
@@ -190,9 +190,9 @@ namespace Zenleno.Web.UI.Design
 						for(int i=0;i<bar.Panels.Count;i++)
 						{
 							template += "<tr onclick=javascript:alert('aa')><td valign=middle align=center style='font-size: 11px;' height={2} bgcolor='{3}'><font color='{4}'>";
-							// Panel and item values are added as raw text and are not escaped; a
-							// brace inside a value will break the later string.Format call.
-							template = template + bar.Panels[i].Value + "</font></td></tr>";
+							// Panel and item values are added as raw text with their braces doubled,
+							// so the later string.Format call prints them as they are.
+							template = template + (bar.Panels[i].Value + "").Replace("{", "{{").Replace("}", "}}") + "</font></td></tr>";
 							// Only the panel whose index equals DefaultItem shows its items in the
 							// preview; every other panel shows just its title row.
 							if(i == bar.DefaultItem)
@@ -210,7 +210,7 @@ namespace Zenleno.Web.UI.Design
 									}
 									
 									template+="<font color='{4}'>";
-									template= template+ bar.Panels[i].Items[j].Value+"</font></td></tr>";
+									template= template+ (bar.Panels[i].Items[j].Value + "").Replace("{", "{{").Replace("}", "}}")+"</font></td></tr>";
 								}
 							}
 						}

@@ -19,7 +19,7 @@ namespace Zenleno.Web.UI.Design {
 			FillTagTypeTable();
 		}
 		public void Add(string tagName, Type type) {
-			_TagTypeTable.Add(tagName.ToLower(), type);
+			_TagTypeTable.Add(tagName.ToLowerInvariant(), type);
 		}
 		protected abstract void FillTagTypeTable();
 		public override Type GetChildControlType(string tagName, IDictionary attribs) {
@@ -27,7 +27,7 @@ namespace Zenleno.Web.UI.Design {
 			if (t != null) {
 				return t;
 			}
-			string type = tagName.ToLower();
+			string type = tagName.ToLowerInvariant();
 			// strip prefix if any
 			int index = type.IndexOf(':');
 			if (index >= 0) {

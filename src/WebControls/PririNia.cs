@@ -173,8 +173,8 @@ namespace Zenleno.Web.UI.WebControls
         {
             get
             {
-                // A value in view state takes precedence over the field d. Render reads d
-                // directly, so both must be kept in step, as the setter does.
+                // A value in view state takes precedence over the field d, so Render reads
+                // this property rather than d.
                 object val = ViewState["TitleHeight"];
                 if(val != null)
                     return (int)val;
@@ -1048,32 +1048,32 @@ namespace Zenleno.Web.UI.WebControls
 
             #endregion
 
-            // Named colours keep their name. Other colours have an ARGB hex name, and the alpha
-            // byte is dropped; for example, a Name of "ff7e7c8d" gives "#7e7c8d".
+            // Named colours keep their name and an empty colour gives "". Other colours have an
+            // ARGB hex name, and the alpha byte is dropped; for example, "ff7e7c8d" gives "#7e7c8d".
             if (this.BackColor.IsNamedColor) this.bgColor = this.BackColor.Name;
             else
             {
-                this.bgColor = "#" + this.BackColor.Name.Substring(2, 6);
+                this.bgColor = this.BackColor.IsEmpty ? "" : "#" + this.BackColor.Name.Substring(2, 6);
             }
             if (this.BorderColor.IsNamedColor) this.borderColor = this.BorderColor.Name;
             else
             {
-                this.borderColor = "#" + this.BorderColor.Name.Substring(2, 6);
+                this.borderColor = this.BorderColor.IsEmpty ? "" : "#" + this.BorderColor.Name.Substring(2, 6);
             }
             if (this.ForeColor.IsNamedColor) this.foreColor = this.ForeColor.Name;
             else
             {
-                this.foreColor = "#" + this.ForeColor.Name.Substring(2, 6);
+                this.foreColor = this.ForeColor.IsEmpty ? "" : "#" + this.ForeColor.Name.Substring(2, 6);
             }
             if (this.TitleFontColor.IsNamedColor) this.strTitleFontColor = this.TitleFontColor.Name;
             else
             {
-                this.strTitleFontColor = "#" + this.TitleFontColor.Name.Substring(2, 6);
+                this.strTitleFontColor = this.TitleFontColor.IsEmpty ? "" : "#" + this.TitleFontColor.Name.Substring(2, 6);
             }
             if (this.TitleBgColor.IsNamedColor) this.strTitleBgColor = this.TitleBgColor.Name;
             else
             {
-                this.strTitleBgColor = "#" + this.titleBgColor.Name.Substring(2, 6);
+                this.strTitleBgColor = this.titleBgColor.IsEmpty ? "" : "#" + this.titleBgColor.Name.Substring(2, 6);
             }
             if (this.Style["LEFT"] != null)
             {
@@ -1146,7 +1146,7 @@ namespace Zenleno.Web.UI.WebControls
             // With Height 300, TitleHeight 20 and 4 panels, dd is 300 - 20*4 = 220. It can go to
             // zero or below when the titles alone fill the height. The vendor panel appended
             // further down is not counted here.
-            this.dd = (int)(this.Height.Value - d * MaxCount);
+            this.dd = (int)(this.Height.Value - this.TitleHeight * MaxCount);
 
             output.WriteBeginTag("style");
             output.Write(" type=\"text/css\">");
@@ -1169,7 +1169,7 @@ namespace Zenleno.Web.UI.WebControls
             output.Write("this.b=" + this.top + ";");
             output.Write("this.bc=" + this.left + ";");
             output.Write("this.c=" + this.Width.Value.ToString() + ";");
-            output.Write("this.d=" + this.d.ToString() + ";");
+            output.Write("this.d=" + this.TitleHeight.ToString() + ";");
             output.Write("this.dd=" + this.dd.ToString() + ";");
             // cc is the number of animation steps per click. At 1, a panel moves its whole
             // distance dd in a single step.
@@ -1555,7 +1555,7 @@ namespace Zenleno.Web.UI.WebControls
             output.Write("}\r\n");
 
             //define 20
-            if(defaultItem>MaxCount)
+            if(defaultItem>MaxCount || (defaultItem==MaxCount && barbottom==200))
                 output.Write("ue(0); ");
             else output.Write("ue(" + this.defaultItem.ToString() + "); ");
             output.Write("//-->");
