@@ -40,7 +40,7 @@ namespace Zenleno.Web.UI.WebControls
         private string outTitleImage;
         private Color titleFontColor;
         private Color titleBgColor;
-        private int d;
+        private int titleHeight;
         private string strTitleFontColor;
         private CoolBarPanelCollection _Panels;
         private ResourceManager _ResManager;
@@ -50,7 +50,7 @@ namespace Zenleno.Web.UI.WebControls
         private int MaxCount = 0;
         private string xmlContentUrl = String.Empty;
         private int defaultItem = 0;
-        private int dd = 0;
+        private int contentHeight = 0;
         private BarStyle skin = BarStyle.None;
         private int barbottom=100;
         private string _WriteDirectory="/wakictrl_client";
@@ -80,7 +80,7 @@ namespace Zenleno.Web.UI.WebControls
             Height = 200;
             BorderStyle = BorderStyle.Solid;
             BorderWidth = Unit.Pixel(1);
-            d = 20;
+            titleHeight = 20;
             // The second Height assignment wins, so the default height is 300.
             Height = 300;
             titleFontColor = Color.Black;
@@ -173,18 +173,18 @@ namespace Zenleno.Web.UI.WebControls
         {
             get
             {
-                // A value in view state takes precedence over the field d, so Render reads
-                // this property rather than d.
+                // A value in view state takes precedence over the field titleHeight, so Render
+                // reads this property rather than titleHeight.
                 object val = ViewState["TitleHeight"];
                 if(val != null)
                     return (int)val;
-                 else return d;
+                 else return titleHeight;
 
             }
             set
             {
                 ViewState["TitleHeight"] = value;
-                d = value;
+                titleHeight = value;
             }
         }
 
@@ -1142,11 +1142,11 @@ namespace Zenleno.Web.UI.WebControls
                 MaxCount=0;
             }
 
-            // dd is the height left for the open panel's content once every title bar is stacked.
-            // With Height 300, TitleHeight 20 and 4 panels, dd is 300 - 20*4 = 220. It can go to
-            // zero or below when the titles alone fill the height. The vendor panel appended
-            // further down is not counted here.
-            this.dd = (int)(this.Height.Value - this.TitleHeight * MaxCount);
+            // contentHeight is the height left for the open panel's content once every title bar
+            // is stacked. With Height 300, TitleHeight 20 and 4 panels, contentHeight is
+            // 300 - 20*4 = 220. It can go to zero or below when the titles alone fill the height.
+            // The vendor panel appended further down is not counted here.
+            this.contentHeight = (int)(this.Height.Value - this.TitleHeight * MaxCount);
 
             output.WriteBeginTag("style");
             output.Write(" type=\"text/css\">");
@@ -1170,7 +1170,7 @@ namespace Zenleno.Web.UI.WebControls
             output.Write("this.bc=" + this.left + ";");
             output.Write("this.c=" + this.Width.Value.ToString() + ";");
             output.Write("this.d=" + this.TitleHeight.ToString() + ";");
-            output.Write("this.dd=" + this.dd.ToString() + ";");
+            output.Write("this.dd=" + this.contentHeight.ToString() + ";");
             // cc is the number of animation steps per click. At 1, a panel moves its whole
             // distance dd in a single step.
             output.Write("this.cc=1;");
@@ -1278,9 +1278,9 @@ namespace Zenleno.Web.UI.WebControls
                     break;
             }
 
-            // Content height equals dd, so a panel whose items need more room scrolls inside its
+            // Content height equals contentHeight, so a panel whose items need more room scrolls inside its
             // own div rather than stretching the bar.
-            output.Write("\\\" class=contentStyle height=" + dd.ToString() + "><div style=\\\"overflow:auto;height:" + dd.ToString() + ";\\\">\";\n\r");
+            output.Write("\\\" class=contentStyle height=" + contentHeight.ToString() + "><div style=\\\"overflow:auto;height:" + contentHeight.ToString() + ";\\\">\";\n\r");
 
             //define 7
             output.Write("for(var q=0;q<yl[i].items.length;q++){\r\n");
@@ -1384,7 +1384,7 @@ namespace Zenleno.Web.UI.WebControls
                     break;
             }
 
-            output.Write("\\\" class=contentStyle height=" + dd.ToString() + "><div style=\\\"overflow:auto;height:" + dd.ToString() + ";\\\"></div></TD></TR>\";\n\r");
+            output.Write("\\\" class=contentStyle height=" + contentHeight.ToString() + "><div style=\\\"overflow:auto;height:" + contentHeight.ToString() + ";\\\"></div></TD></TR>\";\n\r");
 
 
             output.Write("}");
@@ -1711,7 +1711,7 @@ namespace Zenleno.Web.UI.WebControls
                  * */
                     if (isPanel)
                     {
-                        CoolBarPanel oneCol = new CoolBarPanel();
+                        CoolBarPanel panel = new CoolBarPanel();
                         for (int i = 0; i < count; i++)
                         {
                             if (useDataSource == false)
@@ -1720,14 +1720,14 @@ namespace Zenleno.Web.UI.WebControls
                             Object value = desc.GetValue(dataIns);
                             if (columnProps[i].Name == DataKeyField)
                             {
-                                oneCol.ID = (String)desc.Converter.ConvertTo(value, typeof(String));
+                                panel.ID = (String)desc.Converter.ConvertTo(value, typeof(String));
                             }
                             if (columnProps[i].Name == DataTitleField)
                             {
-                                oneCol.Value = (String)desc.Converter.ConvertTo(value, typeof(String));
+                                panel.Value = (String)desc.Converter.ConvertTo(value, typeof(String));
                             }
                         }
-                        panelArray.Add(oneCol);
+                        panelArray.Add(panel);
                     }
                 }
                 /*
@@ -1749,7 +1749,7 @@ namespace Zenleno.Web.UI.WebControls
                             count = (int)ViewState["ColumnCount"];
                         }
 
-                        CoolBarItem oneCol = new CoolBarItem();
+                        CoolBarItem item = new CoolBarItem();
                         string parent = string.Empty;
                         for (int i = 0; i < count; i++)
                         {
@@ -1760,8 +1760,8 @@ namespace Zenleno.Web.UI.WebControls
 
 
                             //do something when it is a item
-                            if (columnProps[i].Name == DataTitleField) oneCol.Value = (String)desc.Converter.ConvertTo(value, typeof(String));
-                            if (columnProps[i].Name == DataBigImageField) oneCol.BigImageUrl = (String)desc.Converter.ConvertTo(value, typeof(String));
+                            if (columnProps[i].Name == DataTitleField) item.Value = (String)desc.Converter.ConvertTo(value, typeof(String));
+                            if (columnProps[i].Name == DataBigImageField) item.BigImageUrl = (String)desc.Converter.ConvertTo(value, typeof(String));
                             if (columnProps[i].Name == DataImageStyleField)
                             {
                                 // The image style is upper-cased before matching, so any case
@@ -1770,21 +1770,21 @@ namespace Zenleno.Web.UI.WebControls
                                 switch (myStyle)
                                 {
                                     case "BIG":
-                                        oneCol.ImageStyle = ImageStyle.Big;
+                                        item.ImageStyle = ImageStyle.Big;
                                         break;
                                     case "SMALL":
-                                        oneCol.ImageStyle = ImageStyle.Small;
+                                        item.ImageStyle = ImageStyle.Small;
                                         break;
                                     case "NONE":
-                                        oneCol.ImageStyle = ImageStyle.None;
+                                        item.ImageStyle = ImageStyle.None;
                                         break;
 
                                 }
                             }
-                            if (columnProps[i].Name == DataKeyField) oneCol.ID = (String)desc.Converter.ConvertTo(value, typeof(String));
-                            if (columnProps[i].Name == DataSmallImageField) oneCol.SmallImageUrl = (String)desc.Converter.ConvertTo(value, typeof(String));
-                            if (columnProps[i].Name == DataTargetField) oneCol.Target = (String)desc.Converter.ConvertTo(value, typeof(String));
-                            if (columnProps[i].Name == DataUrlField) oneCol.Url = (String)desc.Converter.ConvertTo(value, typeof(String));
+                            if (columnProps[i].Name == DataKeyField) item.ID = (String)desc.Converter.ConvertTo(value, typeof(String));
+                            if (columnProps[i].Name == DataSmallImageField) item.SmallImageUrl = (String)desc.Converter.ConvertTo(value, typeof(String));
+                            if (columnProps[i].Name == DataTargetField) item.Target = (String)desc.Converter.ConvertTo(value, typeof(String));
+                            if (columnProps[i].Name == DataUrlField) item.Url = (String)desc.Converter.ConvertTo(value, typeof(String));
                             if (columnProps[i].Name == DataParentKeyField) parent = (String)desc.Converter.ConvertTo(value, typeof(String));
                         }
 
@@ -1792,7 +1792,7 @@ namespace Zenleno.Web.UI.WebControls
                         for (int i = 0; i < panelArray.Count; i++)
                             if (((CoolBarPanel)panelArray[i]).ID == parent)
                             {
-                                ((CoolBarPanel)panelArray[i]).Items.Add(oneCol);
+                                ((CoolBarPanel)panelArray[i]).Items.Add(item);
                                 break;
                             }
                     }
