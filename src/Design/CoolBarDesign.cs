@@ -120,66 +120,66 @@ namespace Zenleno.Web.UI.Design
 					// preview.
 					if(bar.Panels.Count==0)					
 					{						
-						string temp = "<table border=0 cellpadding=3 cellspacing=0 width="+bar.Width + " height=" + bar.Height;
+						string placeholder = "<table border=0 cellpadding=3 cellspacing=0 width="+bar.Width + " height=" + bar.Height;
 						if(bar.BackGround != string.Empty)
 						{							
-							temp+= " style=\"background-position:";
+							placeholder+= " style=\"background-position:";
 							switch(bar.BackGroundPosition)
 							{
 								case BackGroundPositions.BottomCenter:
-									temp+="bottom center;";
+									placeholder+="bottom center;";
 									break;
 								case BackGroundPositions.BottomLeft:
-									temp+="bottom left;";
+									placeholder+="bottom left;";
 									break;
 								case BackGroundPositions.BottomRight:
-									temp+="bottom right;";
+									placeholder+="bottom right;";
 									break;
 								case BackGroundPositions.MiddleCenter:
-									temp+="center;";
+									placeholder+="center;";
 									break;
 								case BackGroundPositions.MiddleLeft:
-									temp+="left center;";
+									placeholder+="left center;";
 									break;
 								case BackGroundPositions.MiddleRight:
-									temp+="right center;";
+									placeholder+="right center;";
 									break;
 								case BackGroundPositions.TopCenter:
-									temp+="center top;";
+									placeholder+="center top;";
 									break;
 								case BackGroundPositions.TopLeft:
-									temp+="left top;";
+									placeholder+="left top;";
 									break;
 								case BackGroundPositions.TopRight:
-									temp+="right top;";
+									placeholder+="right top;";
 									break;
 							}
-							temp+="background-repeat:";
+							placeholder+="background-repeat:";
 							switch(bar.BackGroundRepeat)
 							{
 								case RepeatStyles.NoRepeat:
-									temp+="no-repeat;";
+									placeholder+="no-repeat;";
 									break;
 								case RepeatStyles.Repeat:
-									temp+="repeat;";
+									placeholder+="repeat;";
 									break;
 								case RepeatStyles.X_Repeat:
-									temp+="repeat-x;";
+									placeholder+="repeat-x;";
 									break;
 								case RepeatStyles.Y_Repeat:
-									temp+="repeat-y;";
+									placeholder+="repeat-y;";
 									break;
 							}
-							temp+= "\"" + " background='"+ bar.BackGround +"'";
+							placeholder+= "\"" + " background='"+ bar.BackGround +"'";
 							
 						}
 						// The placeholder always uses this grey, whatever BackColor or skin is
 						// set.
-						temp +=" bgcolor='#d4d0c8'>";
-						temp +="<tr><td><b><font size=2>PririNia</b> - pririNia1</font></td></tr>";
-						temp +="<tr><td><font size=2>Add panels through the Panels property in the Property pane.</font></td></tr></table>";					
+						placeholder +=" bgcolor='#d4d0c8'>";
+						placeholder +="<tr><td><b><font size=2>PririNia</b> - pririNia1</font></td></tr>";
+						placeholder +="<tr><td><font size=2>Add panels through the Panels property in the Property pane.</font></td></tr></table>";					
 						
-						return temp;
+						return placeholder;
 					}
 					else
 					{
@@ -218,8 +218,7 @@ namespace Zenleno.Web.UI.Design
 						// Argument order fixes the placeholder meanings: {0} width, {1} height,
 						// {2} title height, {3} title background, {4} title font colour, {5} item
 						// background.
-						template= string.Format(template,bar.Width,bar.Height,bar.TitleHeight,titlebgcolor,titlefontcolor,backcolor);
-						strReturn = template;						
+						strReturn = string.Format(template,bar.Width,bar.Height,bar.TitleHeight,titlebgcolor,titlefontcolor,backcolor);
 					}
 				}
 				
@@ -512,9 +511,7 @@ namespace Zenleno.Web.UI.Design
 				}
 				
 				// The result has at least minimumRows rows; GetDesignTimeHtml asks for 5.
-				IEnumerable designTimeDataSource = DesignTimeData.GetDesignTimeDataSource(dataTable, minimumRows);
-				
-				return designTimeDataSource;
+				return DesignTimeData.GetDesignTimeDataSource(dataTable, minimumRows);
 			}	
 			/// <summary>
 			/// Repeats the DataSource and DataMember replacement done in PreFilterProperties, then
